@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Survives scene loads, and instance is reassigned by every AAManager that wakes.
@@ -18,6 +19,7 @@ public class AAManager : MonoBehaviour {
 	}
 
 	void Start () {
+		Advertisement.Initialize(unityAdID);
 	}
 
 	public void LevelSelection () {
@@ -27,6 +29,9 @@ public class AAManager : MonoBehaviour {
 	public string unityAdID = "YOUR_UNITY_GAME_ID";
 
 	public void ShowAds() {
+		if (Advertisement.IsReady()) {
+			Advertisement.Show();
+		}
 	}
 
 }

@@ -141,7 +141,7 @@ public class Player : MonoBehaviour {
 			dir = rb2d.velocity;
 
 			if(dir.y>0){
-			transform.RotateAround(currentHook.transform.position, Vector3.forward, dir.x * Time.deltaTime);
+			transform.RotateAround(currentHook.transform.position, Vector3.forward, this.dir.x * Time.deltaTime);
 
 			var dir = currentHook.transform.position - transform.position;
 			// Normalizing Vector
