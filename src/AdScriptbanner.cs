@@ -3,6 +3,8 @@ using GoogleMobileAds.Api;
 
 public class AdScriptbanner : MonoBehaviour
 {
+    BannerView bannerView;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -18,8 +20,13 @@ public class AdScriptbanner : MonoBehaviour
               .AddTestDevice("YOUR_TEST_DEVICE_ID") // My test device.
               .Build();
         // SmartBanner fits the screen width, docked at the bottom.
-        BannerView bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+        bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.LoadAd(request);
+    }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
     }
 
     // Update is called once per frame

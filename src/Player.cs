@@ -83,9 +83,8 @@ public class Player : MonoBehaviour {
 			isMoving = true;
 			line.enabled = true;
 
-			// The initial push scales with frame time: at 60 fps, 1000 * 0.0167 gives about 16.7
-			// units per second.
-			rb2d.velocity = new Vector2(rotationSpeed * Time.deltaTime, 0);
+			// The initial push is 1000 / 60, about 16.7 units per second, at any frame rate.
+			rb2d.velocity = new Vector2(rotationSpeed / 60f, 0);
 
 		} else if (activeHook == null) {
 
@@ -97,7 +96,7 @@ public class Player : MonoBehaviour {
 			isMoving = true;
 			line.enabled = true;
 
-			rb2d.velocity = new Vector2(rotationSpeed * Time.deltaTime, 0);
+			rb2d.velocity = new Vector2(rotationSpeed / 60f, 0);
 
 		} 
 

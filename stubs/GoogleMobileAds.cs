@@ -19,6 +19,7 @@ public enum AdPosition { Bottom }
 
 public class BannerView (string adUnitId, AdSize adSize, AdPosition position) {
 	public void LoadAd (AdRequest request) => Console.WriteLine($"banner ad {adUnitId}: {adSize}, {position}");
+	public void Destroy () { }
 }
 
 public class InterstitialAd (string adUnitId) {

@@ -25,7 +25,7 @@ public class GameObject : Object {
 	public bool activeInHierarchy = true;
 	public Transform transform;
 	public GameObject gameObject => this;
-	public GameObject (string name = null) { this.name = name; all.Add(this); transform = AddComponent<Transform>(); }
+	public GameObject () { all.Add(this); transform = AddComponent<Transform>(); }
 	public void SetActive (bool value) => activeInHierarchy = value;
 	public T AddComponent<T> () where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); c.Call("Awake"); return c; }
 	public T GetComponent<T> () => GetComponents<T>().FirstOrDefault();
