@@ -52,12 +52,12 @@ public class Player : MonoBehaviour {
 
 		rotationSpeed = 1000f;
 		transform.position = startPos;
-		line = (GetComponent<LineRenderer>() as LineRenderer);
-		rb2d = (GetComponent<Rigidbody2D>() as Rigidbody2D);
+		line = GetComponent<LineRenderer>();
+		rb2d = GetComponent<Rigidbody2D>();
 
-		playerSpriteRenderer = (GetComponent<SpriteRenderer>() as SpriteRenderer);
-		animator = (GetComponent<Animator>() as Animator);
-		trail = (GetComponent<TrailRenderer>() as TrailRenderer);
+		playerSpriteRenderer = GetComponent<SpriteRenderer>();
+		animator = GetComponent<Animator>();
+		trail = GetComponent<TrailRenderer>();
 		cScript = FindObjectOfType<CanvasScript>();
 
 		// Assumes hooks has at least one element with a HingeJoint2D.
