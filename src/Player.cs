@@ -217,9 +217,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public void RequestInterstitialAds() {
 
-		string adId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
-
-		string adUnitId = adId;
+		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 		interstitial = new InterstitialAd(adUnitId);
 
 		// GetInt returns 0 when the key was never saved, so without a stored choice the request
@@ -233,7 +231,7 @@ public class Player : MonoBehaviour {
 				.Build ();
 		}
 
-		interstitial.OnAdClosed += new EventHandler<EventArgs>(Interstitial_OnAdClosed);
+		interstitial.OnAdClosed += Interstitial_OnAdClosed;
 
 		// Load the interstitial with the request.
 		interstitial.LoadAd(request);
