@@ -118,7 +118,7 @@ public class Player : MonoBehaviour {
 
 		playerSpriteRenderer.sprite = playerBallSprite;
 
-		currentHook.gameObject.AddComponent<HingeJoint2D> ();
+		currentHook.AddComponent<HingeJoint2D> ();
 	}
 
 	private void Update () {

@@ -24,7 +24,6 @@ public class GameObject : Object {
 	public string tag;
 	public bool activeInHierarchy = true;
 	public Transform transform;
-	public GameObject gameObject => this;
 	public GameObject () { all.Add(this); transform = AddComponent<Transform>(); }
 	public void SetActive (bool value) => activeInHierarchy = value;
 	public T AddComponent<T> () where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); c.Call("Awake"); return c; }
