@@ -146,7 +146,7 @@ public class Player : MonoBehaviour {
 			// Normalizing Vector
 			dir.Normalize();
 			// Calculate the Angle
-			float ang = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			float ang = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, ang - 90), Time.deltaTime*10);
 
 		}

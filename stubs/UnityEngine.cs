@@ -68,7 +68,7 @@ public static class Input {
 }
 
 public static class Time { public static float timeScale = 1, deltaTime, time; }
-public static class Mathf { public static float Atan2 (float y, float x) => MathF.Atan2(y, x); }
+public static class Mathf { public const float Rad2Deg = 57.29578f; public static float Atan2 (float y, float x) => MathF.Atan2(y, x); }
 public static class Debug { public static void Log (object message) => Console.WriteLine(message); }
 
 public static class PlayerPrefs {
