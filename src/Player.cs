@@ -110,9 +110,9 @@ public class Player : MonoBehaviour {
 		trail.enabled = true;
 			// Every joint on the hook is removed and a new unconnected one is added below, ready
 			// for the next attach.
-			var activeHook = currentHook.GetComponents<HingeJoint2D>();
-		foreach(var ah in activeHook){
-			Destroy(ah);
+			var joints = currentHook.GetComponents<HingeJoint2D>();
+		foreach(var joint in joints){
+			Destroy(joint);
 		}
 		currentHook.GetComponent<SpriteRenderer>().sprite = deactivehookSprite;
 
